@@ -14,7 +14,6 @@ namespace SDEUtilityDotNet
         {
             sbyte* buffer;
             uint size;
-            sbyte* result;
             char* wideText;
             IntPtr wideBuffer = Marshal.StringToHGlobalUni(strValue);
             wideText = (char*)wideBuffer.ToPointer();
@@ -25,7 +24,7 @@ namespace SDEUtilityDotNet
             if (size <= 0u)
             {
                 Marshal.FreeHGlobal(wideBuffer);
-                result = null;
+                return null;
             }
             else
             {
@@ -33,9 +32,8 @@ namespace SDEUtilityDotNet
                 buffer = (sbyte*)Marshal.AllocHGlobal((int)size).ToPointer();
                 WideCharToMultiByte(CodePageOem, 0u, wideText, -1, buffer, (int)size, IntPtr.Zero, IntPtr.Zero);
                 Marshal.FreeHGlobal(wideBuffer);
-                result = buffer;
+                return buffer;
             }
-            return result;
         }
 
         public GSOSDEUtility()
